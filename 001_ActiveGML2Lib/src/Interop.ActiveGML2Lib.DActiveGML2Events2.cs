@@ -1,0 +1,479 @@
+namespace ActiveGML2Lib {
+    using System;
+    using System.Runtime.InteropServices;
+    
+    
+    /// <summary>
+    ///Wrapper class providing a helper class for performing event subscription and unsubscription.
+    ///</summary>
+    [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
+    public sealed class _DActiveGML2Events_SinkHelper : _DActiveGML2Events {
+        
+        /// <summary>
+        /// One sink helper holds exactly one non-null delegate, set by the add_ method that created
+        /// it, so the other four fields stay null and their events are ignored.
+        /// </summary>
+        public _DActiveGML2Events_GmlExecutionExceptionEventHandler m_GmlExecutionExceptionDelegate;
+        
+        public _DActiveGML2Events_ReadyStateChangeEventHandler m_ReadyStateChangeDelegate;
+        
+        public _DActiveGML2Events_ClickEventHandler m_ClickDelegate;
+        
+        public _DActiveGML2Events_GmlEventEventHandler m_GmlEventDelegate;
+        
+        public _DActiveGML2Events_DictChangeEventHandler m_DictChangeDelegate;
+        
+        /// <summary>
+        /// Cookie from IConnectionPoint.Advise; Unadvise needs this exact value to detach this
+        /// sink.
+        /// </summary>
+        public int m_dwCookie;
+
+        /// <summary>
+        ///Method wrapper for _DActiveGML2Events.GmlExecutionException.
+        ///</summary>
+        public void GmlExecutionException(string message) {
+            // Events the control raises for a sink with no delegate for them are dropped here
+            // instead of throwing.
+            if ((this.m_GmlExecutionExceptionDelegate != null)) {
+                this.m_GmlExecutionExceptionDelegate(message);
+            }
+            return;
+        }
+        
+        /// <summary>
+        ///Method wrapper for _DActiveGML2Events.ReadyStateChange.
+        ///</summary>
+        public void ReadyStateChange() {
+            if ((this.m_ReadyStateChangeDelegate != null)) {
+                this.m_ReadyStateChangeDelegate();
+            }
+            return;
+        }
+        
+        /// <summary>
+        ///Method wrapper for _DActiveGML2Events.Click.
+        ///</summary>
+        public void Click() {
+            if ((this.m_ClickDelegate != null)) {
+                this.m_ClickDelegate();
+            }
+            return;
+        }
+        
+        /// <summary>
+        ///Method wrapper for _DActiveGML2Events.GmlEvent.
+        ///</summary>
+        public void GmlEvent(string command, string data) {
+            if ((this.m_GmlEventDelegate != null)) {
+                this.m_GmlEventDelegate(command, data);
+            }
+            return;
+        }
+        
+        /// <summary>
+        ///Method wrapper for _DActiveGML2Events.DictChange.
+        ///</summary>
+        public void DictChange(string gmlTokenId, string keyName) {
+            if ((this.m_DictChangeDelegate != null)) {
+                this.m_DictChangeDelegate(gmlTokenId, keyName);
+            }
+            return;
+        }
+        
+        /// <summary>
+        /// A zero cookie means the sink has not been advised yet.
+        /// </summary>
+        internal _DActiveGML2Events_SinkHelper() {
+            this.m_dwCookie = 0;
+            this.m_GmlExecutionExceptionDelegate = null;
+            this.m_ReadyStateChangeDelegate = null;
+            this.m_ClickDelegate = null;
+            this.m_GmlEventDelegate = null;
+            this.m_DictChangeDelegate = null;
+        }
+    }
+    
+    /// <summary>
+    ///Holds the list of event delegates that are subscribed to this event.
+    ///</summary>
+    internal sealed class _DActiveGML2Events_EventProvider : ActiveGML2Lib._DActiveGML2Events_Event, System.IDisposable {
+        
+        System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
+        
+        System.Collections.ArrayList m_aEventSinkHelpers;
+        
+        System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+        
+        /// <summary>
+        /// Runs lazily on the first add_, and again after the last remove_ nulls the connection
+        /// point, so the list and connection point are rebuilt together.
+        /// </summary>
+        private void Init() {
+            System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = null;
+            // This GUID must equal the Guid on _DActiveGML2Events, or FindConnectionPoint fails to
+            // find the events interface.
+            System.Guid eventsInterfaceId = new System.Guid("43C081A3-EA06-4675-B008-521172C7DB29");
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref eventsInterfaceId, out connectionPoint);
+            this.m_ConnectionPoint = connectionPoint;
+            this.m_aEventSinkHelpers = new System.Collections.ArrayList();
+        }
+        
+        /// <summary>
+        ///Delegates subscribed to _DActiveGML2Events.GmlExecutionException event.
+        ///</summary>
+        public void add_GmlExecutionException(_DActiveGML2Events_GmlExecutionExceptionEventHandler handler) {
+            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
+            int m_dwCookie;
+            bool lockTaken = false;
+            
+            try {
+                // Locking on this serialises all adds and removes, so the list and connection
+                // point change together.
+                System.Threading.Monitor.Enter(this, ref lockTaken);
+                if ((this.m_ConnectionPoint == null)) {
+                    this.Init();
+                }
+                _DActiveGML2Events_SinkHelper = new _DActiveGML2Events_SinkHelper();
+                m_dwCookie = 0;
+                // Each handler gets its own sink and its own Advise, so three handlers mean three
+                // connections to the control.
+                this.m_ConnectionPoint.Advise(_DActiveGML2Events_SinkHelper, out m_dwCookie);
+                _DActiveGML2Events_SinkHelper.m_dwCookie = m_dwCookie;
+                // The delegate is set after Advise; an event raised between the two calls reaches
+                // a sink with a null delegate and is skipped.
+                _DActiveGML2Events_SinkHelper.m_GmlExecutionExceptionDelegate = handler;
+                this.m_aEventSinkHelpers.Add(_DActiveGML2Events_SinkHelper);
+            }
+            finally {
+                if (lockTaken) {
+                    System.Threading.Monitor.Exit(this);
+                }
+            }
+        }
+        
+        /// <summary>
+        ///Delegates subscribed to _DActiveGML2Events.GmlExecutionException event.
+        ///</summary>
+        public void remove_GmlExecutionException(_DActiveGML2Events_GmlExecutionExceptionEventHandler handler) {
+            int Count;
+            int i;
+            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
+            bool lockTaken = false;
+            
+            try {
+                System.Threading.Monitor.Enter(this, ref lockTaken);
+                // A null list means nothing is subscribed, so removal does nothing.
+                if ((this.m_aEventSinkHelpers != null)) {
+                    Count = this.m_aEventSinkHelpers.Count;
+                    i = 0;
+                    for (; (i < Count); i = (i + 1)) {
+                        _DActiveGML2Events_SinkHelper = ((_DActiveGML2Events_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        // Only the first matching sink is removed; a handler added twice needs two
+                        // removes.
+                        if (((_DActiveGML2Events_SinkHelper.m_GmlExecutionExceptionDelegate != null) 
+                                    && Equals(_DActiveGML2Events_SinkHelper.m_GmlExecutionExceptionDelegate, handler))) {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            // Unadvise comes before release so the control stops calling the sink
+                            // before the connection point goes away.
+                            this.m_ConnectionPoint.Unadvise(_DActiveGML2Events_SinkHelper.m_dwCookie);
+                            // Count was taken before RemoveAt, so Count > 1 means other sinks
+                            // remain and the connection point must stay open.
+                            if ((Count > 1)) {
+                                break;
+                            }
+                            // Last sink gone: the connection point is released and nulled, and the
+                            // next add_ calls Init again.
+                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            this.m_ConnectionPoint = null;
+                            this.m_aEventSinkHelpers = null;
+                            break;
+                        }
+                    }
+                }
+            }
+            finally {
+                if (lockTaken) {
+                    System.Threading.Monitor.Exit(this);
+                }
+            }
+        }
+        
+        /// <summary>
+        ///Delegates subscribed to _DActiveGML2Events.ReadyStateChange event.
+        ///</summary>
+        public void add_ReadyStateChange(_DActiveGML2Events_ReadyStateChangeEventHandler handler) {
+            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
+            int m_dwCookie;
+            bool lockTaken = false;
+            
+            try {
+                System.Threading.Monitor.Enter(this, ref lockTaken);
+                if ((this.m_ConnectionPoint == null)) {
+                    this.Init();
+                }
+                _DActiveGML2Events_SinkHelper = new _DActiveGML2Events_SinkHelper();
+                m_dwCookie = 0;
+                this.m_ConnectionPoint.Advise(_DActiveGML2Events_SinkHelper, out m_dwCookie);
+                _DActiveGML2Events_SinkHelper.m_dwCookie = m_dwCookie;
+                _DActiveGML2Events_SinkHelper.m_ReadyStateChangeDelegate = handler;
+                this.m_aEventSinkHelpers.Add(_DActiveGML2Events_SinkHelper);
+            }
+            finally {
+                if (lockTaken) {
+                    System.Threading.Monitor.Exit(this);
+                }
+            }
+        }
+        
+        /// <summary>
+        ///Delegates subscribed to _DActiveGML2Events.ReadyStateChange event.
+        ///</summary>
+        public void remove_ReadyStateChange(_DActiveGML2Events_ReadyStateChangeEventHandler handler) {
+            int Count;
+            int i;
+            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
+            bool lockTaken = false;
+            
+            try {
+                System.Threading.Monitor.Enter(this, ref lockTaken);
+                if ((this.m_aEventSinkHelpers != null)) {
+                    Count = this.m_aEventSinkHelpers.Count;
+                    i = 0;
+                    for (; (i < Count); i = (i + 1)) {
+                        _DActiveGML2Events_SinkHelper = ((_DActiveGML2Events_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (((_DActiveGML2Events_SinkHelper.m_ReadyStateChangeDelegate != null) 
+                                    && Equals(_DActiveGML2Events_SinkHelper.m_ReadyStateChangeDelegate, handler))) {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            this.m_ConnectionPoint.Unadvise(_DActiveGML2Events_SinkHelper.m_dwCookie);
+                            if ((Count > 1)) {
+                                break;
+                            }
+                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            this.m_ConnectionPoint = null;
+                            this.m_aEventSinkHelpers = null;
+                            break;
+                        }
+                    }
+                }
+            }
+            finally {
+                if (lockTaken) {
+                    System.Threading.Monitor.Exit(this);
+                }
+            }
+        }
+        
+        /// <summary>
+        ///Delegates subscribed to _DActiveGML2Events.Click event.
+        ///</summary>
+        public void add_Click(_DActiveGML2Events_ClickEventHandler handler) {
+            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
+            int m_dwCookie;
+            bool lockTaken = false;
+            
+            try {
+                System.Threading.Monitor.Enter(this, ref lockTaken);
+                if ((this.m_ConnectionPoint == null)) {
+                    this.Init();
+                }
+                _DActiveGML2Events_SinkHelper = new _DActiveGML2Events_SinkHelper();
+                m_dwCookie = 0;
+                this.m_ConnectionPoint.Advise(_DActiveGML2Events_SinkHelper, out m_dwCookie);
+                _DActiveGML2Events_SinkHelper.m_dwCookie = m_dwCookie;
+                _DActiveGML2Events_SinkHelper.m_ClickDelegate = handler;
+                this.m_aEventSinkHelpers.Add(_DActiveGML2Events_SinkHelper);
+            }
+            finally {
+                if (lockTaken) {
+                    System.Threading.Monitor.Exit(this);
+                }
+            }
+        }
+        
+        /// <summary>
+        ///Delegates subscribed to _DActiveGML2Events.Click event.
+        ///</summary>
+        public void remove_Click(_DActiveGML2Events_ClickEventHandler handler) {
+            int Count;
+            int i;
+            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
+            bool lockTaken = false;
+            
+            try {
+                System.Threading.Monitor.Enter(this, ref lockTaken);
+                if ((this.m_aEventSinkHelpers != null)) {
+                    Count = this.m_aEventSinkHelpers.Count;
+                    i = 0;
+                    for (; (i < Count); i = (i + 1)) {
+                        _DActiveGML2Events_SinkHelper = ((_DActiveGML2Events_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (((_DActiveGML2Events_SinkHelper.m_ClickDelegate != null) 
+                                    && Equals(_DActiveGML2Events_SinkHelper.m_ClickDelegate, handler))) {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            this.m_ConnectionPoint.Unadvise(_DActiveGML2Events_SinkHelper.m_dwCookie);
+                            if ((Count > 1)) {
+                                break;
+                            }
+                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            this.m_ConnectionPoint = null;
+                            this.m_aEventSinkHelpers = null;
+                            break;
+                        }
+                    }
+                }
+            }
+            finally {
+                if (lockTaken) {
+                    System.Threading.Monitor.Exit(this);
+                }
+            }
+        }
+        
+        /// <summary>
+        ///Delegates subscribed to _DActiveGML2Events.GmlEvent event.
+        ///</summary>
+        public void add_GmlEvent(_DActiveGML2Events_GmlEventEventHandler handler) {
+            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
+            int m_dwCookie;
+            bool lockTaken = false;
+            
+            try {
+                System.Threading.Monitor.Enter(this, ref lockTaken);
+                if ((this.m_ConnectionPoint == null)) {
+                    this.Init();
+                }
+                _DActiveGML2Events_SinkHelper = new _DActiveGML2Events_SinkHelper();
+                m_dwCookie = 0;
+                this.m_ConnectionPoint.Advise(_DActiveGML2Events_SinkHelper, out m_dwCookie);
+                _DActiveGML2Events_SinkHelper.m_dwCookie = m_dwCookie;
+                _DActiveGML2Events_SinkHelper.m_GmlEventDelegate = handler;
+                this.m_aEventSinkHelpers.Add(_DActiveGML2Events_SinkHelper);
+            }
+            finally {
+                if (lockTaken) {
+                    System.Threading.Monitor.Exit(this);
+                }
+            }
+        }
+        
+        /// <summary>
+        ///Delegates subscribed to _DActiveGML2Events.GmlEvent event.
+        ///</summary>
+        public void remove_GmlEvent(_DActiveGML2Events_GmlEventEventHandler handler) {
+            int Count;
+            int i;
+            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
+            bool lockTaken = false;
+            
+            try {
+                System.Threading.Monitor.Enter(this, ref lockTaken);
+                if ((this.m_aEventSinkHelpers != null)) {
+                    Count = this.m_aEventSinkHelpers.Count;
+                    i = 0;
+                    for (; (i < Count); i = (i + 1)) {
+                        _DActiveGML2Events_SinkHelper = ((_DActiveGML2Events_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (((_DActiveGML2Events_SinkHelper.m_GmlEventDelegate != null) 
+                                    && Equals(_DActiveGML2Events_SinkHelper.m_GmlEventDelegate, handler))) {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            this.m_ConnectionPoint.Unadvise(_DActiveGML2Events_SinkHelper.m_dwCookie);
+                            if ((Count > 1)) {
+                                break;
+                            }
+                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            this.m_ConnectionPoint = null;
+                            this.m_aEventSinkHelpers = null;
+                            break;
+                        }
+                    }
+                }
+            }
+            finally {
+                if (lockTaken) {
+                    System.Threading.Monitor.Exit(this);
+                }
+            }
+        }
+        
+        /// <summary>
+        ///Delegates subscribed to _DActiveGML2Events.DictChange event.
+        ///</summary>
+        public void add_DictChange(_DActiveGML2Events_DictChangeEventHandler handler) {
+            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
+            int m_dwCookie;
+            bool lockTaken = false;
+            
+            try {
+                System.Threading.Monitor.Enter(this, ref lockTaken);
+                if ((this.m_ConnectionPoint == null)) {
+                    this.Init();
+                }
+                _DActiveGML2Events_SinkHelper = new _DActiveGML2Events_SinkHelper();
+                m_dwCookie = 0;
+                this.m_ConnectionPoint.Advise(_DActiveGML2Events_SinkHelper, out m_dwCookie);
+                _DActiveGML2Events_SinkHelper.m_dwCookie = m_dwCookie;
+                _DActiveGML2Events_SinkHelper.m_DictChangeDelegate = handler;
+                this.m_aEventSinkHelpers.Add(_DActiveGML2Events_SinkHelper);
+            }
+            finally {
+                if (lockTaken) {
+                    System.Threading.Monitor.Exit(this);
+                }
+            }
+        }
+        
+        /// <summary>
+        ///Delegates subscribed to _DActiveGML2Events.DictChange event.
+        ///</summary>
+        public void remove_DictChange(_DActiveGML2Events_DictChangeEventHandler handler) {
+            int Count;
+            int i;
+            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
+            bool lockTaken = false;
+            
+            try {
+                System.Threading.Monitor.Enter(this, ref lockTaken);
+                if ((this.m_aEventSinkHelpers != null)) {
+                    Count = this.m_aEventSinkHelpers.Count;
+                    i = 0;
+                    for (; (i < Count); i = (i + 1)) {
+                        _DActiveGML2Events_SinkHelper = ((_DActiveGML2Events_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (((_DActiveGML2Events_SinkHelper.m_DictChangeDelegate != null) 
+                                    && Equals(_DActiveGML2Events_SinkHelper.m_DictChangeDelegate, handler))) {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            this.m_ConnectionPoint.Unadvise(_DActiveGML2Events_SinkHelper.m_dwCookie);
+                            if ((Count > 1)) {
+                                break;
+                            }
+                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            this.m_ConnectionPoint = null;
+                            this.m_aEventSinkHelpers = null;
+                            break;
+                        }
+                    }
+                }
+            }
+            finally {
+                if (lockTaken) {
+                    System.Threading.Monitor.Exit(this);
+                }
+            }
+        }
+        
+        /// <summary>
+        /// The control object must implement IConnectionPointContainer, or this cast throws
+        /// InvalidCastException.
+        /// </summary>
+        public _DActiveGML2Events_EventProvider(object connectionPointContainer) {
+            this.m_ConnectionPointContainer = ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(connectionPointContainer));
+        }
+        
+        /// <summary>
+        /// Dispose only suppresses finalization; advised sinks stay connected until each handler is
+        /// removed.
+        /// </summary>
+        public void Dispose() {
+            System.GC.SuppressFinalize(this);
+        }
+    }
+}
