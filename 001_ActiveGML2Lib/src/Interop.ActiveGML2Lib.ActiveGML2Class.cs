@@ -72,5 +72,15 @@ namespace ActiveGML2Lib {
         [System.Runtime.InteropServices.DispIdAttribute(20)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
         public extern virtual object GetItem();
+        
+        public virtual extern event _DActiveGML2Events_GmlExecutionExceptionEventHandler GmlExecutionException;
+        
+        public virtual extern event _DActiveGML2Events_ReadyStateChangeEventHandler ReadyStateChange;
+        
+        public virtual extern event _DActiveGML2Events_ClickEventHandler Click;
+        
+        public virtual extern event _DActiveGML2Events_GmlEventEventHandler GmlEvent;
+        
+        public virtual extern event _DActiveGML2Events_DictChangeEventHandler DictChange;
     }
 }

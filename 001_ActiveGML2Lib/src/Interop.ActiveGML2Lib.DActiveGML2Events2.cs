@@ -468,6 +468,51 @@ namespace ActiveGML2Lib {
             this.m_ConnectionPointContainer = ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(connectionPointContainer));
         }
         
+        event _DActiveGML2Events_GmlExecutionExceptionEventHandler _DActiveGML2Events_Event.GmlExecutionException {
+            add {
+                this.add_GmlExecutionException(value);
+            }
+            remove {
+                this.remove_GmlExecutionException(value);
+            }
+        }
+        
+        event _DActiveGML2Events_ReadyStateChangeEventHandler _DActiveGML2Events_Event.ReadyStateChange {
+            add {
+                this.add_ReadyStateChange(value);
+            }
+            remove {
+                this.remove_ReadyStateChange(value);
+            }
+        }
+        
+        event _DActiveGML2Events_ClickEventHandler _DActiveGML2Events_Event.Click {
+            add {
+                this.add_Click(value);
+            }
+            remove {
+                this.remove_Click(value);
+            }
+        }
+        
+        event _DActiveGML2Events_GmlEventEventHandler _DActiveGML2Events_Event.GmlEvent {
+            add {
+                this.add_GmlEvent(value);
+            }
+            remove {
+                this.remove_GmlEvent(value);
+            }
+        }
+        
+        event _DActiveGML2Events_DictChangeEventHandler _DActiveGML2Events_Event.DictChange {
+            add {
+                this.add_DictChange(value);
+            }
+            remove {
+                this.remove_DictChange(value);
+            }
+        }
+        
         /// <summary>
         /// Dispose only suppresses finalization; advised sinks stay connected until each handler is
         /// removed.
