@@ -86,5 +86,14 @@ namespace ActiveGML2.Tests
             Assert.Empty(first);
             Assert.Equal(new[] { "move 1 2" }, second);
         }
+
+        [Fact]
+        public void RemovingWithNothingSubscribedDoesNothing()
+        {
+            Events().Click -= () => { };
+
+            Assert.Equal(Guid.Empty, control.RequestedInterface);
+            Assert.Empty(control.Sinks);
+        }
     }
 }

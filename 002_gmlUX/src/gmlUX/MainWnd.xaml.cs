@@ -14,7 +14,7 @@ using OBVILOR.GML.Exceptions;
 using System.Threading;
 using OBVILOR.GML;
 
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using Microsoft.Win32;
 
 namespace gmlUX
