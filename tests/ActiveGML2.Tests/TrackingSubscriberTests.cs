@@ -21,7 +21,7 @@ namespace ActiveGML2.Tests
         }
 
         [Fact]
-        public void SubscribeRaisesEachLineInOrderUntilTheServiceCloses()
+        public async Task SubscribeRaisesEachLineInOrderUntilTheServiceCloses()
         {
             var listener = Listen();
             var data = new List<string>();
@@ -36,7 +36,7 @@ namespace ActiveGML2.Tests
             }
             listener.Stop();
 
-            Assert.True(subscription.Wait(10000));
+            Assert.Same(subscription, await Task.WhenAny(subscription, Task.Delay(10000)));
             Assert.Equal(new[] { "1 2 3 move", "\"Grüße\" print" }, data);
         }
 
