@@ -15,7 +15,6 @@ namespace ActiveGML2.Tests
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            gmlUX.Properties.Settings.Default.TrackingServiceHost = "localhost";
             gmlUX.Properties.Settings.Default.TrackingServicePort = ((IPEndPoint)listener.LocalEndpoint).Port;
             return listener;
         }
