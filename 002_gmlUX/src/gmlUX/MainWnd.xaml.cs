@@ -25,11 +25,13 @@ namespace gmlUX
 	public partial class MainWnd : RibbonWindow, IGmlApplication
     {
         private TrackingSubscriber trackingSubscriber;
+        private Thread trackingThread;
 
         private OutputWindow outputWnd;
-        private List<string> GmlExecutionHistory = new List<string>();
+        private System.Collections.ObjectModel.ObservableCollection<string> GmlExecutionHistory = new System.Collections.ObjectModel.ObservableCollection<string>();
 
         private string lastTrackingInfo = "";
+        private readonly object lastTrackingInfoLock = new object();
         private System.Windows.Threading.DispatcherTimer renderLoopTimer = new System.Windows.Threading.DispatcherTimer();
 
         public List<string> XamlDirectories = new List<string>();
@@ -67,7 +69,7 @@ namespace gmlUX
             System.Reflection.Assembly asm = null;
             foreach (var item in XamlDirectories)
             {
-                String filePath = Path.Combine(item, args.Name + ".dll");
+                String filePath = Path.Combine(item, new System.Reflection.AssemblyName(args.Name).Name + ".dll");
                 if (File.Exists(filePath))
                 {
                     try
@@ -201,9 +203,9 @@ namespace gmlUX
                         {
                             GmlControl.Call(String.Format("Userlib begin \"{0}\" dictfromxgml 1 index 1 index edef pop begin main end end", f.FullName));
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
-                            System.Diagnostics.Trace.TraceInformation("'Loaded file does not contain a main item: {0}'", f.Directory.FullName);
+                            System.Diagnostics.Trace.TraceError("'Cannot run file: {0}': {1}", f.FullName, ex.Message);
                         }
                         break;
                     case ".xaml":
@@ -462,14 +464,19 @@ namespace gmlUX
 
         private void RibbonButtonSubscribe_Click(object sender, RoutedEventArgs e)
         {
+            if (trackingThread != null && trackingThread.IsAlive)
+            {
+                return;
+            }
             try
             {
                 System.Diagnostics.Trace.WriteLine(String.Format("GUI Thread #{0}", Thread.CurrentThread.ManagedThreadId));
                         
                 ParameterizedThreadStart ts = new ParameterizedThreadStart(TrackTracking);
-                Thread thread = new Thread(ts);
-                thread.Start(trackingSubscriber);
+                trackingThread = new Thread(ts);
+                trackingThread.Start(trackingSubscriber);
 
+                renderLoopTimer.Tick -= new EventHandler(renderLoop_Tick);
                 renderLoopTimer.Tick += new EventHandler(renderLoop_Tick);
                 renderLoopTimer.Interval = TimeSpan.FromMilliseconds(20);
                 renderLoopTimer.Start();
@@ -604,7 +611,7 @@ namespace gmlUX
             if (!this.GmlControl.IsBusy)
             {
                 string currentTrackingInfo = "";
-                lock (lastTrackingInfo) { currentTrackingInfo = lastTrackingInfo; }
+                lock (lastTrackingInfoLock) { currentTrackingInfo = lastTrackingInfo; }
 
                 if (currentTrackingInfo != "")
                 {
@@ -626,7 +633,7 @@ namespace gmlUX
 
         private void trackingSubscriber_NotifyTrackingEvent(object sender, TrackingSubscriber.TrackingServiceArgs e)
         {
-            lock (lastTrackingInfo)
+            lock (lastTrackingInfoLock)
             {
                 lastTrackingInfo = e.Data;
             }
