@@ -514,10 +514,27 @@ namespace ActiveGML2Lib {
         }
         
         /// <summary>
-        /// Dispose only suppresses finalization; advised sinks stay connected until each handler is
-        /// removed.
+        /// Unadvises every sink still connected and releases the connection point, as the last
+        /// remove_ does.
         /// </summary>
         public void Dispose() {
+            bool lockTaken = false;
+            try {
+                System.Threading.Monitor.Enter(this, ref lockTaken);
+                if ((this.m_ConnectionPoint != null)) {
+                    foreach (_DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper in this.m_aEventSinkHelpers) {
+                        this.m_ConnectionPoint.Unadvise(_DActiveGML2Events_SinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
+            finally {
+                if (lockTaken) {
+                    System.Threading.Monitor.Exit(this);
+                }
+            }
             System.GC.SuppressFinalize(this);
         }
     }

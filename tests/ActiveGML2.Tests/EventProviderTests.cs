@@ -88,6 +88,19 @@ namespace ActiveGML2.Tests
         }
 
         [Fact]
+        public void DisposeUnadvisesEverySinkStillConnected()
+        {
+            var events = Events();
+            events.Click += () => { };
+            events.GmlEvent += (command, data) => { };
+
+            // The test's connection point is no COM object, so the release after the unadvises throws.
+            Assert.Throws<ArgumentException>(() => ((IDisposable)events).Dispose());
+
+            Assert.Empty(control.Sinks);
+        }
+
+        [Fact]
         public void RemovingWithNothingSubscribedDoesNothing()
         {
             Events().Click -= () => { };
