@@ -124,8 +124,8 @@ namespace ActiveGML2Lib {
         ///Delegates subscribed to _DActiveGML2Events.GmlExecutionException event.
         ///</summary>
         public void add_GmlExecutionException(_DActiveGML2Events_GmlExecutionExceptionEventHandler handler) {
-            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
-            int m_dwCookie;
+            _DActiveGML2Events_SinkHelper sinkHelper;
+            int cookie;
             bool lockTaken = false;
             
             try {
@@ -135,16 +135,15 @@ namespace ActiveGML2Lib {
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
-                _DActiveGML2Events_SinkHelper = new _DActiveGML2Events_SinkHelper();
-                m_dwCookie = 0;
+                sinkHelper = new _DActiveGML2Events_SinkHelper();
                 // Each handler gets its own sink and its own Advise, so three handlers mean three
                 // connections to the control.
-                this.m_ConnectionPoint.Advise(_DActiveGML2Events_SinkHelper, out m_dwCookie);
-                _DActiveGML2Events_SinkHelper.m_dwCookie = m_dwCookie;
+                this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
+                sinkHelper.m_dwCookie = cookie;
                 // The delegate is set after Advise; an event raised between the two calls reaches
                 // a sink with a null delegate and is skipped.
-                _DActiveGML2Events_SinkHelper.m_GmlExecutionExceptionDelegate = handler;
-                this.m_aEventSinkHelpers.Add(_DActiveGML2Events_SinkHelper);
+                sinkHelper.m_GmlExecutionExceptionDelegate = handler;
+                this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
                 if (lockTaken) {
@@ -157,30 +156,30 @@ namespace ActiveGML2Lib {
         ///Delegates subscribed to _DActiveGML2Events.GmlExecutionException event.
         ///</summary>
         public void remove_GmlExecutionException(_DActiveGML2Events_GmlExecutionExceptionEventHandler handler) {
-            int Count;
+            int count;
             int i;
-            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
+            _DActiveGML2Events_SinkHelper sinkHelper;
             bool lockTaken = false;
             
             try {
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 // A null list means nothing is subscribed, so removal does nothing.
                 if ((this.m_aEventSinkHelpers != null)) {
-                    Count = this.m_aEventSinkHelpers.Count;
+                    count = this.m_aEventSinkHelpers.Count;
                     i = 0;
-                    for (; (i < Count); i = (i + 1)) {
-                        _DActiveGML2Events_SinkHelper = ((_DActiveGML2Events_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                    for (; (i < count); i = (i + 1)) {
+                        sinkHelper = ((_DActiveGML2Events_SinkHelper)(this.m_aEventSinkHelpers[i]));
                         // Only the first matching sink is removed; a handler added twice needs two
                         // removes.
-                        if (((_DActiveGML2Events_SinkHelper.m_GmlExecutionExceptionDelegate != null) 
-                                    && Equals(_DActiveGML2Events_SinkHelper.m_GmlExecutionExceptionDelegate, handler))) {
+                        if (((sinkHelper.m_GmlExecutionExceptionDelegate != null) 
+                                    && Equals(sinkHelper.m_GmlExecutionExceptionDelegate, handler))) {
                             this.m_aEventSinkHelpers.RemoveAt(i);
                             // Unadvise comes before release so the control stops calling the sink
                             // before the connection point goes away.
-                            this.m_ConnectionPoint.Unadvise(_DActiveGML2Events_SinkHelper.m_dwCookie);
-                            // Count was taken before RemoveAt, so Count > 1 means other sinks
+                            this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                            // count was taken before RemoveAt, so count > 1 means other sinks
                             // remain and the connection point must stay open.
-                            if ((Count > 1)) {
+                            if ((count > 1)) {
                                 break;
                             }
                             // Last sink gone: the connection point is released and nulled, and the
@@ -204,8 +203,8 @@ namespace ActiveGML2Lib {
         ///Delegates subscribed to _DActiveGML2Events.ReadyStateChange event.
         ///</summary>
         public void add_ReadyStateChange(_DActiveGML2Events_ReadyStateChangeEventHandler handler) {
-            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
-            int m_dwCookie;
+            _DActiveGML2Events_SinkHelper sinkHelper;
+            int cookie;
             bool lockTaken = false;
             
             try {
@@ -213,12 +212,11 @@ namespace ActiveGML2Lib {
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
-                _DActiveGML2Events_SinkHelper = new _DActiveGML2Events_SinkHelper();
-                m_dwCookie = 0;
-                this.m_ConnectionPoint.Advise(_DActiveGML2Events_SinkHelper, out m_dwCookie);
-                _DActiveGML2Events_SinkHelper.m_dwCookie = m_dwCookie;
-                _DActiveGML2Events_SinkHelper.m_ReadyStateChangeDelegate = handler;
-                this.m_aEventSinkHelpers.Add(_DActiveGML2Events_SinkHelper);
+                sinkHelper = new _DActiveGML2Events_SinkHelper();
+                this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
+                sinkHelper.m_dwCookie = cookie;
+                sinkHelper.m_ReadyStateChangeDelegate = handler;
+                this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
                 if (lockTaken) {
@@ -231,23 +229,23 @@ namespace ActiveGML2Lib {
         ///Delegates subscribed to _DActiveGML2Events.ReadyStateChange event.
         ///</summary>
         public void remove_ReadyStateChange(_DActiveGML2Events_ReadyStateChangeEventHandler handler) {
-            int Count;
+            int count;
             int i;
-            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
+            _DActiveGML2Events_SinkHelper sinkHelper;
             bool lockTaken = false;
             
             try {
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if ((this.m_aEventSinkHelpers != null)) {
-                    Count = this.m_aEventSinkHelpers.Count;
+                    count = this.m_aEventSinkHelpers.Count;
                     i = 0;
-                    for (; (i < Count); i = (i + 1)) {
-                        _DActiveGML2Events_SinkHelper = ((_DActiveGML2Events_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (((_DActiveGML2Events_SinkHelper.m_ReadyStateChangeDelegate != null) 
-                                    && Equals(_DActiveGML2Events_SinkHelper.m_ReadyStateChangeDelegate, handler))) {
+                    for (; (i < count); i = (i + 1)) {
+                        sinkHelper = ((_DActiveGML2Events_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (((sinkHelper.m_ReadyStateChangeDelegate != null) 
+                                    && Equals(sinkHelper.m_ReadyStateChangeDelegate, handler))) {
                             this.m_aEventSinkHelpers.RemoveAt(i);
-                            this.m_ConnectionPoint.Unadvise(_DActiveGML2Events_SinkHelper.m_dwCookie);
-                            if ((Count > 1)) {
+                            this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                            if ((count > 1)) {
                                 break;
                             }
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
@@ -269,8 +267,8 @@ namespace ActiveGML2Lib {
         ///Delegates subscribed to _DActiveGML2Events.Click event.
         ///</summary>
         public void add_Click(_DActiveGML2Events_ClickEventHandler handler) {
-            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
-            int m_dwCookie;
+            _DActiveGML2Events_SinkHelper sinkHelper;
+            int cookie;
             bool lockTaken = false;
             
             try {
@@ -278,12 +276,11 @@ namespace ActiveGML2Lib {
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
-                _DActiveGML2Events_SinkHelper = new _DActiveGML2Events_SinkHelper();
-                m_dwCookie = 0;
-                this.m_ConnectionPoint.Advise(_DActiveGML2Events_SinkHelper, out m_dwCookie);
-                _DActiveGML2Events_SinkHelper.m_dwCookie = m_dwCookie;
-                _DActiveGML2Events_SinkHelper.m_ClickDelegate = handler;
-                this.m_aEventSinkHelpers.Add(_DActiveGML2Events_SinkHelper);
+                sinkHelper = new _DActiveGML2Events_SinkHelper();
+                this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
+                sinkHelper.m_dwCookie = cookie;
+                sinkHelper.m_ClickDelegate = handler;
+                this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
                 if (lockTaken) {
@@ -296,23 +293,23 @@ namespace ActiveGML2Lib {
         ///Delegates subscribed to _DActiveGML2Events.Click event.
         ///</summary>
         public void remove_Click(_DActiveGML2Events_ClickEventHandler handler) {
-            int Count;
+            int count;
             int i;
-            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
+            _DActiveGML2Events_SinkHelper sinkHelper;
             bool lockTaken = false;
             
             try {
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if ((this.m_aEventSinkHelpers != null)) {
-                    Count = this.m_aEventSinkHelpers.Count;
+                    count = this.m_aEventSinkHelpers.Count;
                     i = 0;
-                    for (; (i < Count); i = (i + 1)) {
-                        _DActiveGML2Events_SinkHelper = ((_DActiveGML2Events_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (((_DActiveGML2Events_SinkHelper.m_ClickDelegate != null) 
-                                    && Equals(_DActiveGML2Events_SinkHelper.m_ClickDelegate, handler))) {
+                    for (; (i < count); i = (i + 1)) {
+                        sinkHelper = ((_DActiveGML2Events_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (((sinkHelper.m_ClickDelegate != null) 
+                                    && Equals(sinkHelper.m_ClickDelegate, handler))) {
                             this.m_aEventSinkHelpers.RemoveAt(i);
-                            this.m_ConnectionPoint.Unadvise(_DActiveGML2Events_SinkHelper.m_dwCookie);
-                            if ((Count > 1)) {
+                            this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                            if ((count > 1)) {
                                 break;
                             }
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
@@ -334,8 +331,8 @@ namespace ActiveGML2Lib {
         ///Delegates subscribed to _DActiveGML2Events.GmlEvent event.
         ///</summary>
         public void add_GmlEvent(_DActiveGML2Events_GmlEventEventHandler handler) {
-            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
-            int m_dwCookie;
+            _DActiveGML2Events_SinkHelper sinkHelper;
+            int cookie;
             bool lockTaken = false;
             
             try {
@@ -343,12 +340,11 @@ namespace ActiveGML2Lib {
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
-                _DActiveGML2Events_SinkHelper = new _DActiveGML2Events_SinkHelper();
-                m_dwCookie = 0;
-                this.m_ConnectionPoint.Advise(_DActiveGML2Events_SinkHelper, out m_dwCookie);
-                _DActiveGML2Events_SinkHelper.m_dwCookie = m_dwCookie;
-                _DActiveGML2Events_SinkHelper.m_GmlEventDelegate = handler;
-                this.m_aEventSinkHelpers.Add(_DActiveGML2Events_SinkHelper);
+                sinkHelper = new _DActiveGML2Events_SinkHelper();
+                this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
+                sinkHelper.m_dwCookie = cookie;
+                sinkHelper.m_GmlEventDelegate = handler;
+                this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
                 if (lockTaken) {
@@ -361,23 +357,23 @@ namespace ActiveGML2Lib {
         ///Delegates subscribed to _DActiveGML2Events.GmlEvent event.
         ///</summary>
         public void remove_GmlEvent(_DActiveGML2Events_GmlEventEventHandler handler) {
-            int Count;
+            int count;
             int i;
-            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
+            _DActiveGML2Events_SinkHelper sinkHelper;
             bool lockTaken = false;
             
             try {
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if ((this.m_aEventSinkHelpers != null)) {
-                    Count = this.m_aEventSinkHelpers.Count;
+                    count = this.m_aEventSinkHelpers.Count;
                     i = 0;
-                    for (; (i < Count); i = (i + 1)) {
-                        _DActiveGML2Events_SinkHelper = ((_DActiveGML2Events_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (((_DActiveGML2Events_SinkHelper.m_GmlEventDelegate != null) 
-                                    && Equals(_DActiveGML2Events_SinkHelper.m_GmlEventDelegate, handler))) {
+                    for (; (i < count); i = (i + 1)) {
+                        sinkHelper = ((_DActiveGML2Events_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (((sinkHelper.m_GmlEventDelegate != null) 
+                                    && Equals(sinkHelper.m_GmlEventDelegate, handler))) {
                             this.m_aEventSinkHelpers.RemoveAt(i);
-                            this.m_ConnectionPoint.Unadvise(_DActiveGML2Events_SinkHelper.m_dwCookie);
-                            if ((Count > 1)) {
+                            this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                            if ((count > 1)) {
                                 break;
                             }
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
@@ -399,8 +395,8 @@ namespace ActiveGML2Lib {
         ///Delegates subscribed to _DActiveGML2Events.DictChange event.
         ///</summary>
         public void add_DictChange(_DActiveGML2Events_DictChangeEventHandler handler) {
-            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
-            int m_dwCookie;
+            _DActiveGML2Events_SinkHelper sinkHelper;
+            int cookie;
             bool lockTaken = false;
             
             try {
@@ -408,12 +404,11 @@ namespace ActiveGML2Lib {
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
                 }
-                _DActiveGML2Events_SinkHelper = new _DActiveGML2Events_SinkHelper();
-                m_dwCookie = 0;
-                this.m_ConnectionPoint.Advise(_DActiveGML2Events_SinkHelper, out m_dwCookie);
-                _DActiveGML2Events_SinkHelper.m_dwCookie = m_dwCookie;
-                _DActiveGML2Events_SinkHelper.m_DictChangeDelegate = handler;
-                this.m_aEventSinkHelpers.Add(_DActiveGML2Events_SinkHelper);
+                sinkHelper = new _DActiveGML2Events_SinkHelper();
+                this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
+                sinkHelper.m_dwCookie = cookie;
+                sinkHelper.m_DictChangeDelegate = handler;
+                this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
                 if (lockTaken) {
@@ -426,23 +421,23 @@ namespace ActiveGML2Lib {
         ///Delegates subscribed to _DActiveGML2Events.DictChange event.
         ///</summary>
         public void remove_DictChange(_DActiveGML2Events_DictChangeEventHandler handler) {
-            int Count;
+            int count;
             int i;
-            _DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper;
+            _DActiveGML2Events_SinkHelper sinkHelper;
             bool lockTaken = false;
             
             try {
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if ((this.m_aEventSinkHelpers != null)) {
-                    Count = this.m_aEventSinkHelpers.Count;
+                    count = this.m_aEventSinkHelpers.Count;
                     i = 0;
-                    for (; (i < Count); i = (i + 1)) {
-                        _DActiveGML2Events_SinkHelper = ((_DActiveGML2Events_SinkHelper)(this.m_aEventSinkHelpers[i]));
-                        if (((_DActiveGML2Events_SinkHelper.m_DictChangeDelegate != null) 
-                                    && Equals(_DActiveGML2Events_SinkHelper.m_DictChangeDelegate, handler))) {
+                    for (; (i < count); i = (i + 1)) {
+                        sinkHelper = ((_DActiveGML2Events_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if (((sinkHelper.m_DictChangeDelegate != null) 
+                                    && Equals(sinkHelper.m_DictChangeDelegate, handler))) {
                             this.m_aEventSinkHelpers.RemoveAt(i);
-                            this.m_ConnectionPoint.Unadvise(_DActiveGML2Events_SinkHelper.m_dwCookie);
-                            if ((Count > 1)) {
+                            this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                            if ((count > 1)) {
                                 break;
                             }
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
@@ -522,8 +517,8 @@ namespace ActiveGML2Lib {
             try {
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if ((this.m_ConnectionPoint != null)) {
-                    foreach (_DActiveGML2Events_SinkHelper _DActiveGML2Events_SinkHelper in this.m_aEventSinkHelpers) {
-                        this.m_ConnectionPoint.Unadvise(_DActiveGML2Events_SinkHelper.m_dwCookie);
+                    foreach (_DActiveGML2Events_SinkHelper sinkHelper in this.m_aEventSinkHelpers) {
+                        this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                     }
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                     this.m_ConnectionPoint = null;
