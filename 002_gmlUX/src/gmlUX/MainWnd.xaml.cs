@@ -239,10 +239,10 @@ namespace gmlUX
 
         private void InitGmlControlHost(Border target, String name)
         {
-            var n = new StackPanel();
-            n.Name = name;
-            n.Background = new SolidColorBrush(Color.FromArgb(255, 255, 255, 255));
-            target.Child = n;
+            var panel = new StackPanel();
+            panel.Name = name;
+            panel.Background = new SolidColorBrush(Colors.White);
+            target.Child = panel;
         }
 
         private void XamlReset()
@@ -293,11 +293,11 @@ namespace gmlUX
 
         private void OpenXGML_CommandBinding_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            OpenFileDialog openFileDialog1 = new OpenFileDialog();
-            bool? result = openFileDialog1.ShowDialog();
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            bool? result = openFileDialog.ShowDialog();
             if (result.HasValue && result.Value)
             {
-                OpenFile(openFileDialog1.FileName);
+                OpenFile(openFileDialog.FileName);
             }            
         }
 
@@ -472,8 +472,7 @@ namespace gmlUX
             {
                 System.Diagnostics.Trace.WriteLine(String.Format("GUI Thread #{0}", Thread.CurrentThread.ManagedThreadId));
                         
-                ParameterizedThreadStart ts = new ParameterizedThreadStart(TrackTracking);
-                trackingThread = new Thread(ts);
+                trackingThread = new Thread(new ParameterizedThreadStart(TrackTracking));
                 trackingThread.Start(trackingSubscriber);
 
                 renderLoopTimer.Tick -= new EventHandler(renderLoop_Tick);
